@@ -1,4 +1,4 @@
-// The library's example: an XACML decision query and its answer as WCF message bodies.
+// The library's example: an XACML decision query and its answer, a policy query and a policy statement, as WCF message bodies.
 namespace MinoTia.Security.Xacml.Saml.Example
 {
     using System;
@@ -8,11 +8,13 @@ namespace MinoTia.Security.Xacml.Saml.Example
     using System.Xml;
     using Lagash.Xacml.Core;
     using Lagash.Xacml.Core.Context;
+    using Lagash.Xacml.Core.Policy;
     using MinoTia.Security.Xacml.Saml;
 
     public static class Program
     {
         const string Context = "urn:oasis:names:tc:xacml:2.0:context:schema:os";
+        const string Policy = "urn:oasis:names:tc:xacml:2.0:policy:schema:os";
         const string String = " DataType=\"http://www.w3.org/2001/XMLSchema#string\"";
 
         static XmlReader ReaderOn(string xml)
@@ -58,6 +60,24 @@ namespace MinoTia.Security.Xacml.Saml.Example
 
             XACMLAuthzDecisionStatementType answer = XACMLAuthzDecisionStatementType.CreateFrom(message.GetReaderAtBodyContents());
             Console.WriteLine("Statement read back:\n" + Body(answer));
+
+            XACMLPolicyQuery policyQuery = new XACMLPolicyQuery();
+            policyQuery.Requests.Add(query.Request);
+            policyQuery.Targets.Add(new TargetElement(ReaderOn("<Target xmlns=\"" + Policy + "\"><Resources><Resource>"
+                + "<ResourceMatch MatchId=\"urn:oasis:names:tc:xacml:1.0:function:string-equal\"><AttributeValue" + String + ">report.txt</AttributeValue>"
+                + "<ResourceAttributeDesignator AttributeId=\"urn:oasis:names:tc:xacml:1.0:resource:resource-id\"" + String + "/></ResourceMatch>"
+                + "</Resource></Resources></Target>"), XacmlVersion.Version20));
+            policyQuery.Policies.Add(new PolicyIdReferenceElement(ReaderOn("<PolicyIdReference xmlns=\"" + Policy + "\">urn:example:policy:reports</PolicyIdReference>"), XacmlVersion.Version20));
+            policyQuery.PolicySets.Add(new PolicySetIdReferenceElement(ReaderOn("<PolicySetIdReference xmlns=\"" + Policy + "\">urn:example:policyset:documents</PolicySetIdReference>"), XacmlVersion.Version20));
+            Console.WriteLine("\nPolicy query message:\n" + Body(policyQuery));
+
+            XACMLPolicyStatement policyStatement = new XACMLPolicyStatement();
+            policyStatement.Policies.Add(new PolicyElement(ReaderOn("<Policy xmlns=\"" + Policy + "\" PolicyId=\"urn:example:policy:reports\" "
+                + "RuleCombiningAlgId=\"urn:oasis:names:tc:xacml:1.0:rule-combining-algorithm:permit-overrides\"><Target/><Rule RuleId=\"read\" Effect=\"Permit\"/></Policy>"), XacmlVersion.Version20));
+            policyStatement.PolicySets.Add(new PolicySetElement(ReaderOn("<PolicySet xmlns=\"" + Policy + "\" PolicySetId=\"urn:example:policyset:documents\" "
+                + "PolicyCombiningAlgId=\"urn:oasis:names:tc:xacml:1.0:policy-combining-algorithm:deny-overrides\"><Target/>"
+                + "<PolicyIdReference>urn:example:policy:reports</PolicyIdReference></PolicySet>"), XacmlVersion.Version20));
+            Console.WriteLine("\nPolicy statement message:\n" + Body(policyStatement));
         }
     }
 }

@@ -72,7 +72,21 @@ namespace MinoTia.Security.Xacml.Saml {
         }
         protected override void OnWriteBodyContents(System.Xml.XmlDictionaryWriter writer)
         {
-            throw new Exception("The method or operation is not implemented.");
+            writer.WriteStartElement("xacml-samlp", "XACMLPolicyQuery", "urn:oasis:names:tc:xacml:2.0:saml:protocol:schema:os");
+
+            foreach (RequestElement request in this.Requests)
+                ((RequestElementReadWrite)request).WriteDocument(writer, new Hashtable());
+
+            foreach (TargetElement target in this.Targets)
+                target.WriteDocument(writer);
+
+            foreach (PolicySetIdReferenceElement policySet in this.PolicySets)
+                policySet.WriteDocument(writer);
+
+            foreach (PolicyIdReferenceElement policy in this.Policies)
+                policy.WriteDocument(writer);
+
+            writer.WriteEndElement();
         }
     }
 
@@ -407,7 +421,15 @@ namespace MinoTia.Security.Xacml.Saml {
         }
         protected override void OnWriteBodyContents(System.Xml.XmlDictionaryWriter writer)
         {
-            throw new Exception("The method or operation is not implemented.");
+            writer.WriteStartElement("xacml-saml", "XACMLPolicyStatement", "urn:oasis:names:tc:xacml:2.0:saml:assertion:schema:os");
+
+            foreach (PolicyElement policy in this.Policies)
+                policy.WriteDocument(writer);
+
+            foreach (PolicySetElement policySet in this.PolicySets)
+                policySet.WriteDocument(writer);
+
+            writer.WriteEndElement();
         }
     }
 
