@@ -137,7 +137,7 @@ namespace MinoTia.Security.Xacml.Saml {
         }
         protected override void OnWriteBodyContents(System.Xml.XmlDictionaryWriter writer)
         {
-            writer.WriteStartElement("xacml-samlp", "XACMLAuthzDecisionStatement", "urn:oasis:names:tc:xacml:2.0:saml:protocol:schema:os");
+            writer.WriteStartElement("xacml-saml", "XACMLAuthzDecisionStatement", "urn:oasis:names:tc:xacml:2.0:saml:assertion:schema:os");
 
             this.Response.WriteDocument(writer);
 
@@ -338,6 +338,9 @@ namespace MinoTia.Security.Xacml.Saml {
                         case "Version":
                             result.Version = reader.Value;
                             break;
+                        case "IssueInstant":
+                            result.IssueInstant = XmlConvert.ToDateTime(reader.Value, XmlDateTimeSerializationMode.Utc);
+                            break;
                         default:
                             break;
                     }
@@ -368,7 +371,7 @@ namespace MinoTia.Security.Xacml.Saml {
 
             writer.WriteAttributeString("ID", this.ID);
             writer.WriteAttributeString("Version", this.Version);
-            writer.WriteAttributeString("IssueInstant", this.IssueInstant.ToString("ddMMyyyy"));
+            writer.WriteAttributeString("IssueInstant", XmlConvert.ToString(this.IssueInstant, XmlDateTimeSerializationMode.Utc));
 
             Hashtable ns = new Hashtable();
             ns.Add("", "urn:oasis:names:tc:xacml:2.0:context");

@@ -47,7 +47,7 @@ namespace MinoTia.Security.Xacml.Saml.Tests
             Assert.Equal("XACMLAuthzDecisionQuery", body.LocalName);
             Assert.Equal("q1", body.GetAttribute("ID"));
             Assert.Equal("2.0", body.GetAttribute("Version"));
-            Assert.Equal("11122026", body.GetAttribute("IssueInstant"));
+            Assert.Equal("2026-12-11T00:00:00Z", body.GetAttribute("IssueInstant"));
             XmlElement request = (XmlElement)body.FirstChild;
             Assert.Equal("Request", request.LocalName);
             Assert.Equal("urn:oasis:names:tc:xacml:2.0:context", request.NamespaceURI);
@@ -57,7 +57,6 @@ namespace MinoTia.Security.Xacml.Saml.Tests
             XACMLAuthzDecisionQueryType read = XACMLAuthzDecisionQueryType.CreateFrom(BodyReader(query));
             Assert.Equal("q1", read.ID);
             Assert.Equal("2.0", read.Version);
-            read.IssueInstant = query.IssueInstant;
             Assert.Equal(body.OuterXml, Body(read).OuterXml);
         }
 
@@ -73,6 +72,7 @@ namespace MinoTia.Security.Xacml.Saml.Tests
                 statement.Request = new RequestElement(ReaderOn(Request), XacmlVersion.Version20);
 
             XmlElement body = Body(statement);
+            Assert.Equal("urn:oasis:names:tc:xacml:2.0:saml:assertion:schema:os", body.NamespaceURI);
             Assert.Equal("XACMLAuthzDecisionStatement", body.LocalName);
             Assert.Equal("Response", body.FirstChild.LocalName);
             Assert.Equal("Permit", body.FirstChild.InnerText);
