@@ -48,7 +48,7 @@ namespace MinoTia.Security.Xacml.Saml.Example
             Console.WriteLine("Query read back: ID " + read.ID + ", Version " + read.Version + ", request:");
             using (XmlWriter writer = new XmlTextWriter(Console.Out))
             {
-                ((RequestElementReadWrite)read.Request).WriteDocument(writer, new Hashtable());
+                read.Request.WriteDocument(writer, new Hashtable());
             }
 
             XACMLAuthzDecisionStatementType statement = new XACMLAuthzDecisionStatementType();

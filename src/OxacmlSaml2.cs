@@ -75,7 +75,7 @@ namespace MinoTia.Security.Xacml.Saml {
             writer.WriteStartElement("xacml-samlp", "XACMLPolicyQuery", "urn:oasis:names:tc:xacml:2.0:saml:protocol:schema:os");
 
             foreach (RequestElement request in this.Requests)
-                ((RequestElementReadWrite)request).WriteDocument(writer, new Hashtable());
+                request.WriteDocument(writer, new Hashtable());
 
             foreach (TargetElement target in this.Targets)
                 target.WriteDocument(writer);
@@ -142,7 +142,7 @@ namespace MinoTia.Security.Xacml.Saml {
             this.Response.WriteDocument(writer);
 
             if (this.Request != null)
-                ((RequestElementReadWrite)this.Request).WriteDocument(writer, new Hashtable());
+                this.Request.WriteDocument(writer, new Hashtable());
 
             writer.WriteEndElement();
         }
@@ -317,7 +317,7 @@ namespace MinoTia.Security.Xacml.Saml {
         public XACMLAuthzDecisionQueryType()
             : base(true)
         {
-            _request = new RequestElement((SubjectCollection)null, (ResourceCollection)null, (ActionElement)null, (EnvironmentElement)null, XacmlVersion.Version20);
+            _request = new RequestElement(null, null, null, null, XacmlVersion.Version20);
         }
 
         public static XACMLAuthzDecisionQueryType CreateFrom(XmlDictionaryReader reader)
@@ -377,7 +377,7 @@ namespace MinoTia.Security.Xacml.Saml {
             ns.Add("", "urn:oasis:names:tc:xacml:2.0:context");
             ns.Add("xsi", "http://www.w3.org/2001/XMLSchema-instance");
 
-            ((RequestElementReadWrite)this.Request).WriteDocument(writer, ns);
+            this.Request.WriteDocument(writer, ns);
 
             writer.WriteEndElement();
         }
