@@ -350,9 +350,7 @@ namespace MinoTia.Security.Xacml.Saml {
 
             while (reader.Read())
             {
-                string nodeName = reader.LocalName;
-
-                switch (nodeName)
+                switch (reader.LocalName)
                 {
                     case "Request":
                         result.Request = new RequestElement(reader, XacmlVersion.Version20);
